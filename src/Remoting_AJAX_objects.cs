@@ -1,12 +1,9 @@
-using System.Data.SqlClient;
-using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
 using System.IO;
 using System.Runtime.CompilerServices;
-using Clipper.Libraries.ARI;
 
       internal sealed class SessionHolder {
             private object store;
